@@ -41,6 +41,7 @@ namespace WifiLocations
             InitializeComponent();
 
             this.notifyIcon = new NotifyIcon();
+            this.notifyIcon.Icon = this.Icon;
             this.notifyIcon.Visible = true;
 
             this.notifyIcon.Click += new EventHandler(notifyIcon_Click);
@@ -130,8 +131,7 @@ namespace WifiLocations
             if (!RIL.isInitialized) RIL.Initialize();
             MessageBox.Show("Walk around the location for 60s, all found CellID's will be labeled as wifi location!");
             int val = 60;
-            // Counts 60 passes, but the one-second sleep happens only after a good reading, so
-            // failed reads shorten the scan below 60 seconds.
+            // Counts 60 passes of one second each, failed reads included.
             while (val > 0)
             {
                 RIL.CELLINFO cell = RIL.GetCellTowerInfo();
@@ -147,9 +147,9 @@ namespace WifiLocations
                         updateStatus("Found new Cell: " + celstring);
                         CellReg.SetValue(celstring, "NA");
                     }
-                    System.Threading.Thread.Sleep(1000);
-                    updateStatus(val.ToString());
                 }
+                System.Threading.Thread.Sleep(1000);
+                updateStatus(val.ToString());
                 val--;
               
             }
@@ -235,8 +235,9 @@ namespace WifiLocations
                 StreamWriter writer = new StreamWriter(stream);
                 string shortcutstring = "\"" + programlocation + "\"";
                 // Writes the startup shortcut as "<length>#<quoted target> <argument>"; the length
-                // counts only the quoted path with its quotes.
-                string text = shortcutstring.Length + "#" + shortcutstring + " \"firststart\"";
+                // counts the whole command line after '#', the argument included.
+                string commandline = shortcutstring + " \"firststart\"";
+                string text = commandline.Length + "#" + commandline;
                 writer.Write(text);
                 writer.Flush();
                 writer.Close();
@@ -275,16 +276,15 @@ namespace WifiLocations
         }
 
         private void pictureBox1_Click(object sender, EventArgs e) {
-            // wifion is inverted relative to the call: when it is true WIFI(true) is sent and the
-            // flag then flips.
+            // Each click switches WiFi to the state wifion does not hold, and the flag follows.
             if (wifion)
             {
-                WifiActivator.WIFI(true);
+                WifiActivator.WIFI(false);
                 wifion = false;
             }
             else
             {
-                WifiActivator.WIFI(false);
+                WifiActivator.WIFI(true);
                 wifion = true;
             }
         }

@@ -414,4 +414,76 @@ namespace WifiLocations
             }
         }
     }
+
+    /// <summary>
+    /// The INTF_ENTRY flags of the WZC API; INTF_ALL asks for every field of the entry.
+    /// </summary>
+    [Flags]
+    public enum INTFFlags : uint
+    {
+        INTF_ALL = 0xFFFFFFFF
+    }
+
+    /// <summary>
+    /// A WZC RAW_DATA: a length and a pointer to bytes that WZC owns.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct RAW_DATA
+    {
+        public int dwDataLen;
+        public IntPtr pData;
+
+        /// <summary>
+        /// A copy of the bytes, or null when WZC gave none.
+        /// </summary>
+        public byte[] lpData
+        {
+            get
+            {
+                if (pData == IntPtr.Zero) return null;
+                byte[] bytes = new byte[dwDataLen];
+                Marshal.Copy(pData, bytes, 0, dwDataLen);
+                return bytes;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The WZC INTF_ENTRY of one adapter, in the device's field order.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+    public struct INTF_ENTRY
+    {
+        public string Guid;
+        private string wszDescr;
+        private uint ulMediaState, ulMediaType, ulPhysicalMediaType;
+        private int nInfraMode, nAuthMode, nWepStatus;
+        private uint dwCtlFlags, dwCapabilities;
+        private RAW_DATA rdSSID, rdBSSID;
+        public RAW_DATA rdBSSIDList;
+        private RAW_DATA rdStSSIDList, rdCtrlData;
+        private int bInitialized;
+
+        /// <summary>
+        /// The SSID of the network the adapter is on; throws NullReferenceException when it is on none.
+        /// </summary>
+        public string SSID
+        {
+            get
+            {
+                byte[] ssid = rdSSID.lpData;
+                return Encoding.ASCII.GetString(ssid, 0, ssid.Length);
+            }
+        }
+    }
+
+    /// <summary>
+    /// One network in range, as the bytes WZC wrote for it.
+    /// </summary>
+    public class WZC_WLAN_CONFIG : SelfMarshalledStruct
+    {
+        public WZC_WLAN_CONFIG() : base(0)
+        {
+        }
+    }
 }
