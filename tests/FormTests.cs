@@ -40,9 +40,7 @@ namespace WifiLocations.Tests
         public void DelSelectedRemovesTheCell()
         {
             Form1 form = Phone.StartForm1();
-            Phone.SetCell("7000-1");
-            Phone.Click(form, "button1");
-            Phone.Select(form, "7000-1,No Name");
+            Phone.AddCurrentCell(form, "7000-1");
             Phone.Click(form, "button3");
             Assert.Null(Phone.Key("Cells").GetValue("7000-1"));
             Assert.DoesNotContain("7000-1,No Name", Phone.Get<ListBox>(form, "listBox1").Items.Cast<string>());
@@ -52,9 +50,7 @@ namespace WifiLocations.Tests
         public void EditCellSavesNameActionsAndFlagsAndCancelStoresNothing()
         {
             Form1 form = Phone.StartForm1();
-            Phone.SetCell("8000-1");
-            Phone.Click(form, "button1");
-            Phone.Select(form, "8000-1,No Name");
+            Phone.AddCurrentCell(form, "8000-1");
             Phone.Click(form, "button4");
             CellSettingsForm settings = Phone.Opened<CellSettingsForm>();
             Assert.False(form.Visible);

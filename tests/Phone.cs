@@ -66,6 +66,16 @@ namespace WifiLocations.Tests
             list.SelectedIndex = list.Items.IndexOf(item);
         }
 
+        /// <summary>
+        /// Moves the radio to cell, stores it with "Add Current Cell-ID" and selects it in the list.
+        /// </summary>
+        public static void AddCurrentCell(Form1 form, string cell)
+        {
+            SetCell(cell);
+            Click(form, "button1");
+            Select(form, cell + ",No Name");
+        }
+
         public static T Opened<T>() where T : Form
         {
             return Application.OpenForms.OfType<T>().Last();

@@ -36,9 +36,7 @@ namespace WifiLocations.Tests
             File.Delete(AppPid);
 
             Form1 form = Phone.StartForm1();
-            Phone.SetCell(cell);
-            Phone.Click(form, "button1");
-            Phone.Select(form, cell + ",No Name");
+            Phone.AddCurrentCell(form, cell);
             Phone.SetCell("9999-9");
             Phone.Click(form, "button4");
             CellSettingsForm settings = Phone.Opened<CellSettingsForm>();
