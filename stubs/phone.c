@@ -73,11 +73,16 @@ int32_t RIL_GetCellTowerInfo(void *ril)
 #define WIRED "NE20001"
 #define WIRELESS "WLAN1"
 
-uint32_t GetAdaptersInfo(uint8_t *info, uint32_t *size)
+static int has_wifi(void)
 {
     FILE *nowifi = fopen(phone("nowifi"), "r");
-    uint32_t count = nowifi ? 1 : 2;
     if (nowifi) fclose(nowifi);
+    return !nowifi;
+}
+
+uint32_t GetAdaptersInfo(uint8_t *info, uint32_t *size)
+{
+    uint32_t count = has_wifi() ? 2 : 1;
     if (!info || *size < count * 640) {
         *size = count * 640;
         return 111; /* ERROR_BUFFER_OVERFLOW */
@@ -136,9 +141,7 @@ static int wireless(const uint16_t *guid)
 
 static uint32_t query(INTF_ENTRY *entry, uint32_t flags, uint32_t *out)
 {
-    FILE *nowifi = fopen(phone("nowifi"), "r");
-    if (nowifi) fclose(nowifi);
-    if (nowifi || !wireless(entry->guid)) return 2; /* ERROR_FILE_NOT_FOUND */
+    if (!has_wifi() || !wireless(entry->guid)) return 2; /* ERROR_FILE_NOT_FOUND */
     *out = flags;
     entry->ssid.data = entry->bssid_list.data = NULL;
     entry->ssid.size = entry->bssid_list.size = 0;
