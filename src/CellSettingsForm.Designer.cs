@@ -17,6 +17,15 @@ namespace WifiLocations
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                settingsreg.Close();
+                wifireg.Close();
+                btreg.Close();
+                appreg.Close();
+                ringerreg.Close();
+                cellreg.Close();
+            }
             base.Dispose(disposing);
         }
 

@@ -74,7 +74,7 @@ namespace WifiLocations
         private void menuItem1_Click(object sender, EventArgs e)
         {
             parent.Show();
-            this.Hide();
+            this.Close();
         }
 
         private void menuItem2_Click(object sender, EventArgs e)
@@ -84,7 +84,7 @@ namespace WifiLocations
             SaveSettings();
             parent.UpdateRegList();
             parent.Show();
-            this.Hide();
+            this.Close();
         }
 
         private void SaveSettings() {

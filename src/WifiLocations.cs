@@ -121,7 +121,7 @@ namespace WifiLocations
                 entry.Guid = this.WirelessAdapterName;
 
                 INTFFlags outflags;
-                var a = WlanInfo.WZCRefreshInterface(null, INTFFlags.INTF_ALL, ref entry, out outflags);
+                var a = WlanInfo.WZCQueryInterface(null, INTFFlags.INTF_ALL, ref entry, out outflags);
 
                 try
                 {
@@ -292,6 +292,7 @@ namespace WifiLocations
             RegistryKey rLocalMachine = Registry.LocalMachine;
             var rOpenSubKey = rLocalMachine.OpenSubKey(@"System\CurrentControlSet\Control\Power\State\Suspend");
             var rSubKeyNames = rOpenSubKey.GetSubKeyNames();
+            rOpenSubKey.Close();
             return rSubKeyNames.GetValue(0).ToString();
         }
     }

@@ -180,9 +180,12 @@ uint32_t WZCQueryInterface(const char *server, uint32_t flags, INTF_ENTRY *entry
     return query(entry, flags, out);
 }
 
+/* A refresh only starts a new scan; it leaves the entry as it was. */
 uint32_t WZCRefreshInterface(const char *server, uint32_t flags, INTF_ENTRY *entry, uint32_t *out)
 {
-    return query(entry, flags, out);
+    if (!has_wifi() || !wireless(entry->guid)) return 2; /* ERROR_FILE_NOT_FOUND */
+    *out = flags;
+    return 0;
 }
 
 /* BthUtil.dll: 0 off, 1 connectable, 2 discoverable */

@@ -63,7 +63,7 @@ namespace WifiLocations.Tests
         }
 
         [Fact]
-        public void AccessPointsAreListedAsTheDeviceWroteThemAndTheAdapterGoesBackOff()
+        public void AccessPointsAreListedAsTheDeviceWroteThemAndTheAdapterIsLeftAsItWas()
         {
             File.WriteAllText(Path.Combine(Phone.Dir, "aps"), "00-1A-2B-3C-4D-5E HomeNet\n02-00-00-00-00-01 Office\n");
             WlanInfo wlan = new WlanInfo();
@@ -76,6 +76,9 @@ namespace WifiLocations.Tests
             Assert.Equal("02-00-00-00-00-01", wlan.Byte2Mac(aps[1].data.Skip(8).Take(6).ToArray()));
             Assert.Equal("Office", Encoding.ASCII.GetString(aps[1].data, 20, aps[1].GetInt32(16)));
             Assert.EndsWith(Phone.WifiDevice + " D4", calls.Last());
+
+            wlan.turnonwifi();
+            Assert.Empty(PowerCalls(() => wlan.getAPs()));
         }
     }
 }
