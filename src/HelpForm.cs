@@ -17,7 +17,7 @@ namespace WifiLocations
         private void menuItem1_Click(object sender, EventArgs e)
         {
             parent.Show();
-            this.Hide();
+            this.Close();
         }
     }
 }

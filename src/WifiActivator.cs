@@ -102,7 +102,8 @@ namespace WifiLocations
 
         private static string Setting(string key, string name)
         {
-            return Registry.LocalMachine.CreateSubKey("SOFTWARE\\WifiLocs\\" + key).GetValue(name, "NO").ToString();
+            using (RegistryKey reg = Registry.LocalMachine.CreateSubKey("SOFTWARE\\WifiLocs\\" + key))
+                return reg.GetValue(name, "NO").ToString();
         }
 
         private static void EnterCell(string cell)
