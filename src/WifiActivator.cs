@@ -111,7 +111,7 @@ namespace WifiLocations
             activeCell = cell;
             if (Setting("Wifi", cell) == "YES")
             {
-                if (Setting("Settings", WIFISLEEP) == "YES") Wlan().turnstandbyewifion();
+                if (Setting("Settings", WIFISLEEP) == "YES") Wlan().turnstandbywifion();
                 else Wlan().turnonwifi();
                 wifiSwitched = true;
             }

@@ -253,7 +253,7 @@ namespace WifiLocations
 
         }
 
-        public bool turnstandbyewifion()
+        public bool turnstandbywifion()
         {
             if (this.WirelessAdapterName != "" && this.WirelessAdapterName != "NOWIFI")
             {

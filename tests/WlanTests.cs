@@ -47,7 +47,7 @@ namespace WifiLocations.Tests
         {
             WlanInfo wlan = new WlanInfo();
             Assert.Equal(Powered("D1"), PowerCalls(() => Assert.True(wlan.turnonwifi())));
-            Assert.Equal(Powered("D2"), PowerCalls(() => Assert.True(wlan.turnstandbyewifion())));
+            Assert.Equal(Powered("D2"), PowerCalls(() => Assert.True(wlan.turnstandbywifion())));
             Assert.Equal(Powered("D4"), PowerCalls(() => Assert.True(wlan.turnoffwifi())));
         }
 
