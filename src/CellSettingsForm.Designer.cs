@@ -201,7 +201,7 @@ namespace WifiLocations
             this.cellName.Size = new System.Drawing.Size(203, 21);
             this.cellName.TabIndex = 20;
             this.cellName.Text = "Name this cell";
-            this.cellName.GotFocus += new System.EventHandler(this.cellName_TextChanged);
+            this.cellName.GotFocus += new System.EventHandler(this.cellName_GotFocus);
             this.cellName.LostFocus += new System.EventHandler(this.cellName_LostFocus);
             // 
             // CellSettingsForm

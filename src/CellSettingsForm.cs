@@ -124,10 +124,9 @@ namespace WifiLocations
         }
 
         /// <summary>
-        /// Despite its name this handles GotFocus: it clears the prompt so typing starts from an
-        /// empty box.
+        /// Clears the prompt so typing starts from an empty box.
         /// </summary>
-        private void cellName_TextChanged(object sender, EventArgs e) {
+        private void cellName_GotFocus(object sender, EventArgs e) {
             if (cellName.Text == "Name this cell") {
                 this.cellName.Text = "";
             }
