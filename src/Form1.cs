@@ -32,7 +32,7 @@ namespace WifiLocations
         /// Sentinel default for registry lookups: a cell is new only when GetValue returns this
         /// exact string, so no stored cell name may equal it.
         /// </summary>
-        private string strangetext = "geiahogiheaovine29837523hf23";
+        private string missingvalue = "geiahogiheaovine29837523hf23";
         /// <summary>
         /// Opens or creates the Cells and Settings keys, fills the list, restores the interval,
         /// starts the background watcher and hides the form.
@@ -107,8 +107,8 @@ namespace WifiLocations
                 if (RIL.isInitialized) RIL.Deinitialize();
                 // Cells are keyed as "LAC-CellID", for example "1234-5678", and "NA" marks a cell
                 // with no name yet.
-                string reg = CellReg.GetValue(celstring, strangetext).ToString();
-                if (reg != strangetext)
+                string reg = CellReg.GetValue(celstring, missingvalue).ToString();
+                if (reg != missingvalue)
                 {
                     textBox1.Text = "Location already exists, no need to add again!";
                     return;
@@ -139,8 +139,8 @@ namespace WifiLocations
                 {
                     string celstring = cell.LocationAreaCode + "-" + cell.CellID;
 
-                    string reg = CellReg.GetValue(celstring, strangetext).ToString();
-                    if (reg != strangetext)
+                    string reg = CellReg.GetValue(celstring, missingvalue).ToString();
+                    if (reg != missingvalue)
                     {
                     }
                     else {
