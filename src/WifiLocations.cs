@@ -55,12 +55,11 @@ namespace WifiLocations
             Int32 len = 0;
             // With a null buffer this call only reports the needed size in len. The buffer is
             // allocated and filled by the second call.
-            Int32 i = GetAdaptersInfo(null, ref len);
+            GetAdaptersInfo(null, ref len);
             unsafe
             {
-                uint t = (uint)len;
                 // A reported size of zero leaves no buffer, so the name falls through to "NOWIFI".
-                if (t == 0)
+                if (len == 0)
                 {
                     ip_byte = null;
                 }
@@ -69,9 +68,7 @@ namespace WifiLocations
                     ip_byte = new byte[len];
                     fixed (byte* p = &ip_byte[0])
                     {
-                        uint l = (uint)p;
-                        len = (int)t;
-                        i = GetAdaptersInfo(ip_byte, ref len);
+                        GetAdaptersInfo(ip_byte, ref len);
                     }
                     // Integer division drops any trailing partial block, so a 1300-byte buffer
                     // gives 2 blocks and ignores the last 20 bytes.
@@ -121,7 +118,7 @@ namespace WifiLocations
                 entry.Guid = this.WirelessAdapterName;
 
                 INTFFlags outflags;
-                var a = WlanInfo.WZCQueryInterface(null, INTFFlags.INTF_ALL, ref entry, out outflags);
+                WlanInfo.WZCQueryInterface(null, INTFFlags.INTF_ALL, ref entry, out outflags);
 
                 try
                 {
@@ -150,7 +147,7 @@ namespace WifiLocations
                 entry.Guid = this.WirelessAdapterName;
 
                 INTFFlags outflags;
-                var a = WlanInfo.WZCRefreshInterface(null, INTFFlags.INTF_ALL, ref entry, out outflags);
+                WlanInfo.WZCRefreshInterface(null, INTFFlags.INTF_ALL, ref entry, out outflags);
 
                 // Blocks the calling thread for five seconds so the scan started by the refresh
                 // can finish before the query reads the list.
@@ -159,7 +156,7 @@ namespace WifiLocations
                 // A fresh entry keeps the query from reusing fields written by the refresh.
                 entry = new INTF_ENTRY();
                 entry.Guid = this.WirelessAdapterName;
-                var r = WlanInfo.WZCQueryInterface(null, INTFFlags.INTF_ALL, ref entry, out outflags);
+                WlanInfo.WZCQueryInterface(null, INTFFlags.INTF_ALL, ref entry, out outflags);
 
                 // The adapter is powered off only if this method powered it on, so an adapter that
                 // was connected stays on.
@@ -188,7 +185,7 @@ namespace WifiLocations
                 // The first Int32 of the list is the entry count. A count of zero gives an empty
                 // array.
                 var entityNum = BitConverter.ToInt32(entry.rdBSSIDList.lpData, 0);
-                var size = 8;  //This is the start offset of WZC_WLAN_CONFIG objects pointed to by entry.rdBSSIDList.lpData
+                var offset = 8;  //This is the start offset of WZC_WLAN_CONFIG objects pointed to by entry.rdBSSIDList.lpData
                 WZC_WLAN_CONFIG[] ap = new WZC_WLAN_CONFIG[entityNum];
 
                 for (var i = 0; i < entityNum; i++)
@@ -197,14 +194,14 @@ namespace WifiLocations
                     // Each entry starts with its own Int32 length, and the copy includes that
                     // length field. With lengths 100 and 120, entries span bytes 8 to 107 and 108
                     // to 227.
-                    var blobSizeNum = BitConverter.ToInt32(entry.rdBSSIDList.lpData, size);
+                    var blobSizeNum = BitConverter.ToInt32(entry.rdBSSIDList.lpData, offset);
                     ap[i].data = new Byte[blobSizeNum];
 
                     for (var j = 0; j < blobSizeNum; j++)
                     {
-                        ap[i].data[j] = entry.rdBSSIDList.lpData[j + size];
+                        ap[i].data[j] = entry.rdBSSIDList.lpData[j + offset];
                     }
-                    size += blobSizeNum;
+                    offset += blobSizeNum;
                 }
                 return ap;
             }
