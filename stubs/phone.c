@@ -139,10 +139,18 @@ static int wireless(const uint16_t *guid)
     return guid && !*guid && !*name;
 }
 
-static uint32_t query(INTF_ENTRY *entry, uint32_t flags, uint32_t *out)
+/* A refresh only starts a new scan; it leaves the entry as it was. */
+uint32_t WZCRefreshInterface(const char *server, uint32_t flags, INTF_ENTRY *entry, uint32_t *out)
 {
     if (!has_wifi() || !wireless(entry->guid)) return 2; /* ERROR_FILE_NOT_FOUND */
     *out = flags;
+    return 0;
+}
+
+static uint32_t query(INTF_ENTRY *entry, uint32_t flags, uint32_t *out)
+{
+    uint32_t found = WZCRefreshInterface(NULL, flags, entry, out);
+    if (found != 0) return found;
     entry->ssid.data = entry->bssid_list.data = NULL;
     entry->ssid.size = entry->bssid_list.size = 0;
     if (wifi_power > 2) return 0;
@@ -178,14 +186,6 @@ static uint32_t query(INTF_ENTRY *entry, uint32_t flags, uint32_t *out)
 uint32_t WZCQueryInterface(const char *server, uint32_t flags, INTF_ENTRY *entry, uint32_t *out)
 {
     return query(entry, flags, out);
-}
-
-/* A refresh only starts a new scan; it leaves the entry as it was. */
-uint32_t WZCRefreshInterface(const char *server, uint32_t flags, INTF_ENTRY *entry, uint32_t *out)
-{
-    if (!has_wifi() || !wireless(entry->guid)) return 2; /* ERROR_FILE_NOT_FOUND */
-    *out = flags;
-    return 0;
 }
 
 /* BthUtil.dll: 0 off, 1 connectable, 2 discoverable */
